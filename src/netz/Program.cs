@@ -4,6 +4,7 @@ using GalneRia.License;
 using netz.Trial;
 using System.Diagnostics;
 using System.Management;
+using System.Security;
 
 
 namespace netz
