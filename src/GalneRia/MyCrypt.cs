@@ -44,6 +44,7 @@ namespace GalneRia
             }
             int num = 1;
             byte addByte = 0;
+            int blockSize = (provider == cryptoProvider.RijndaelManaged ? rijProvider.BlockSize : desProvider.BlockSize) / 8;
             try
             {
                 
@@ -57,7 +58,7 @@ namespace GalneRia
                     if (num < buf.Length)
                     {
 
-                        addByte = (byte)(num % 8 == 0 ? 8 : 8 - num % 8);
+                        addByte = (byte)(num % blockSize == 0 ? blockSize : blockSize - num % blockSize);
                         if (desProvider != null) desProvider.Clear();
                         if (rijProvider != null) rijProvider.Clear();
                         cStream.Close();
