@@ -24,25 +24,25 @@ public class ProgramTests : IDisposable
     }
 
     // Runs Main as the program starts; a MainForm would be seen and closed by the last step.
-    System.Collections.Generic.List<string> RunMain(string[] answers, params Action<Form>[] steps)
+    System.Collections.Generic.List<string> RunMain(params Action<Form>[] steps)
     {
         Action<Form> watchMainForm = f => { mainFormOpened |= f is MainForm; f.Close(); };
-        return User.Run(() => Program.Main(new string[0]), answers, steps.Concat(new[] { watchMainForm }).ToArray());
+        return User.Run(() => Program.Main(new string[0]), steps.Concat(new[] { watchMainForm }).ToArray());
     }
 
     [Fact]
     public void StartGate_DamagedFile_BrokenRule_EndedLicence()
     {
         File.WriteAllText(User.LicenceFile, "damaged");
-        Assert.Equal(new[] { "License file was damaged. It will be deleted. Restart application please" }, RunMain(new string[0]));
+        Assert.Equal(new[] { "License file was damaged. It will be deleted. Restart application please" }, RunMain());
         Assert.False(File.Exists(User.LicenceFile));
 
         File.WriteAllText(User.LicenceFile, "user-AAAA-" + User.Encode(DateTime.Now.AddDays(1)));
-        Assert.Equal(new[] { "You can't use this program anymore because you broke a rule" }, RunMain(new string[0]));
+        Assert.Equal(new[] { "You can't use this program anymore because you broke a rule" }, RunMain());
 
         File.Delete(User.LicenceFile);
         File.WriteAllText(User.LicenceFile, "user-AAAA-" + User.Encode(DateTime.Now));
-        Assert.Equal(new[] { "Licence ended" }, RunMain(new string[0]));
+        Assert.Equal(new[] { "Licence ended" }, RunMain());
         Assert.False(mainFormOpened);
     }
 
@@ -50,7 +50,7 @@ public class ProgramTests : IDisposable
     public void Register_RefusesEmptyFieldsAndWrongKey_DialogStaysOpen()
     {
         bool stillOpen = false;
-        var messages = RunMain(new string[0],
+        var messages = RunMain(
             f => User.Click(f, "okButton"),
             f => { User.Type(f, "userTextBox", "user"); User.Type(f, "keyTextBox", "AAAA"); User.Click(f, "okButton"); },
             f => { stillOpen = f is RegistrationForm; User.Click(f, "btnCancel"); });
@@ -63,7 +63,7 @@ public class ProgramTests : IDisposable
     [Fact]
     public void Trial_EnterWithWrongKey_IsRefused()
     {
-        var messages = RunMain(new string[0],
+        var messages = RunMain(
             f => { User.Type(f, "userTextBox", "user"); User.Type(f, "keyTextBox", "AAAA"); User.Later(f, f.AcceptButton.PerformClick); },
             f => User.Click(f, "btnCancel"));
         Assert.Equal(new[] { "Incorect key" }, messages);
@@ -74,7 +74,7 @@ public class ProgramTests : IDisposable
     public void Cancel_EndsMainWithoutWindow()
     {
         Type shown = null;
-        var messages = RunMain(new string[0], f => { shown = f.GetType(); User.Click(f, "btnCancel"); });
+        var messages = RunMain(f => { shown = f.GetType(); User.Click(f, "btnCancel"); });
         Assert.Empty(messages);
         Assert.Equal(typeof(RegistrationForm), shown);
         Assert.False(mainFormOpened);
