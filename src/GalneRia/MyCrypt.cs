@@ -51,7 +51,7 @@ namespace GalneRia
                 while (num > 0)
                 {
                     num = from.Read(buf, 0, buf.Length);
-                    if (num == 0) 
+                    if (num == 0 && addByte != 0) 
                         return;
 
                     cStream.Write(buf, 0, num);
