@@ -133,10 +133,10 @@ namespace netz
         }
 
         /// <summary>
-        /// This handler is wired to the Trial button, not to Cancel; it checks the entered user and
+        /// The Trial button's handler; it checks the entered user and
         /// key as a trial licence.
         /// </summary>
-        private void cancelButton_Click(object sender, EventArgs e)
+        private void btnTrial_Click(object sender, EventArgs e)
         {
             string username = userTextBox.Text,
                    code = keyTextBox.Text;
@@ -243,7 +243,7 @@ namespace netz
             this.btnTrial.TabIndex = 5;
             this.btnTrial.Text = "Trial";
             this.btnTrial.UseVisualStyleBackColor = true;
-            this.btnTrial.Click += new System.EventHandler(this.cancelButton_Click);
+            this.btnTrial.Click += new System.EventHandler(this.btnTrial_Click);
             // 
             // buyButton
             // 
