@@ -22,7 +22,6 @@ namespace GalneRia
         public static void Do(ref FileStream from, ref FileStream to, byte[] IV, byte[] key, cryptoProvider provider)
         {
 
-            DateTime beginTime = DateTime.Now;
             byte[] buf = new byte[1024 * 1024];
             MemoryStream read = new MemoryStream(buf);
             CryptoStream cStream = null;
